@@ -145,6 +145,59 @@ namespace Extreme.Mathematics.SignalProcessing
             }
         }
 
+        #region Private methods
+        /// <summary>
+        /// Creates and commits the DFTI_DESCRIPTOR for the given input and output strides.
+        /// </summary>
+        unsafe void GetHandle(int inStride, int outStride)
+        {
+            this.inStride = inStride;
+            this.outStride = outStride;
+            DFTI_DESCRIPTOR* descriptor = null;
+            int forwardDomain = Domain == FftDomain.Real ? NativeMethods.DFTI_REAL : NativeMethods.DFTI_COMPLEX;
+            CLong status = NativeMethods.DftiCreateDescriptor(&descriptor, NativeMethods.DFTI_DOUBLE,
+                forwardDomain, new CLong(1), new CLong(GetLength(0)));
+            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            handle = descriptor;
+            if (useStrides)
+            {
+                // The first value is the offset, the second the stride of the one dimension.
+                CLong* strides = stackalloc CLong[] { new CLong(0), new CLong(inStride) };
+                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_INPUT_STRIDES, strides);
+                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+                strides[1] = new CLong(outStride);
+                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_OUTPUT_STRIDES, strides);
+                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            }
+            status = NativeMethods.DftiCommitDescriptor(handle);
+            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+        }
+
+        /// <summary>
+        /// Frees the native descriptor and buffers, if any, and forgets them, so that a later call
+        /// frees nothing twice.
+        /// </summary>
+        unsafe void Cleanup()
+        {
+            if (handle != null)
+            {
+                DFTI_DESCRIPTOR* descriptor = handle;
+                handle = null;
+                NativeMethods.DftiFreeDescriptor(&descriptor);
+            }
+            if (Xblock != null)
+            {
+                NativeMethods.free(Xblock);
+                Xblock = null;
+            }
+            if (Yblock != null)
+            {
+                NativeMethods.free(Yblock);
+                Yblock = null;
+            }
+        }
+        #endregion
+
         #region IDisposable Members
         bool disposed;
 

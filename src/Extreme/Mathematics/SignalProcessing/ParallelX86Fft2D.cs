@@ -149,6 +149,32 @@ namespace Extreme.Mathematics.SignalProcessing
             }
         }
 
+        #region Private methods
+        /// <summary>
+        /// Frees the native descriptor and buffers, if any, and forgets them, so that a later call
+        /// frees nothing twice.
+        /// </summary>
+        unsafe void Cleanup()
+        {
+            if (handle != null)
+            {
+                DFTI_DESCRIPTOR* descriptor = handle;
+                handle = null;
+                NativeMethods.DftiFreeDescriptor(&descriptor);
+            }
+            if (Xblock != null)
+            {
+                NativeMethods.free(Xblock);
+                Xblock = null;
+            }
+            if (Yblock != null)
+            {
+                NativeMethods.free(Yblock);
+                Yblock = null;
+            }
+        }
+        #endregion
+
         #region IDisposable Members
         bool disposed;
 
