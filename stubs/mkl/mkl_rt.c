@@ -27,6 +27,11 @@ int MKL_Domain_Set_Num_Threads(int nt, int domain)
     return 1;
 }
 
+/* The stand-in pools no buffers, so there is nothing to free. */
+void MKL_Free_Buffers(void)
+{
+}
+
 typedef struct
 {
     int precision;

@@ -35,7 +35,31 @@ namespace Extreme.Mathematics.SignalProcessing
         internal const int DFTI_DOUBLE = 36;
         #endregion
 
+        #region Constructors
+        /// <summary>
+        /// Registers the kernel's clean-up to run when the module unloads.
+        /// </summary>
+        static NativeMethods()
+        {
+            e.ModuleUninitializer._ModuleUninitializer.AddHandler(new EventHandler(FreeBuffers));
+        }
+
+        /// <summary>
+        /// Releases the kernel's buffers.
+        /// </summary>
+        static void FreeBuffers(object source, EventArgs arguments)
+        {
+            MKL_Free_Buffers();
+        }
+        #endregion
+
         #region Intel Math Kernel Library
+        /// <summary>
+        /// Releases the buffers that the kernel holds.
+        /// </summary>
+        [DllImport("mkl_rt")]
+        internal static extern void MKL_Free_Buffers();
+
         /// <summary>
         /// Gets the number of threads that a domain of the kernel uses.
         /// </summary>
