@@ -98,6 +98,32 @@ namespace Extreme.Mathematics.SignalProcessing
         internal static extern unsafe CLong DftiFreeDescriptor(DFTI_DESCRIPTOR** handle);
         #endregion
 
+        #region Clean-up
+        /// <summary>
+        /// Frees a transform's native descriptor and buffers, if any, and sets each to null, so
+        /// that a later call frees nothing twice.
+        /// </summary>
+        internal static unsafe void Release(ref DFTI_DESCRIPTOR* handle, ref void* Xblock, ref void* Yblock)
+        {
+            if (handle != null)
+            {
+                DFTI_DESCRIPTOR* descriptor = handle;
+                handle = null;
+                DftiFreeDescriptor(&descriptor);
+            }
+            if (Xblock != null)
+            {
+                free(Xblock);
+                Xblock = null;
+            }
+            if (Yblock != null)
+            {
+                free(Yblock);
+                Yblock = null;
+            }
+        }
+        #endregion
+
         #region C runtime
         /// <summary>
         /// Allocates a block of native memory.

@@ -156,22 +156,7 @@ namespace Extreme.Mathematics.SignalProcessing
         /// </summary>
         unsafe void Cleanup()
         {
-            if (handle != null)
-            {
-                DFTI_DESCRIPTOR* descriptor = handle;
-                handle = null;
-                NativeMethods.DftiFreeDescriptor(&descriptor);
-            }
-            if (Xblock != null)
-            {
-                NativeMethods.free(Xblock);
-                Xblock = null;
-            }
-            if (Yblock != null)
-            {
-                NativeMethods.free(Yblock);
-                Yblock = null;
-            }
+            NativeMethods.Release(ref handle, ref Xblock, ref Yblock);
         }
         #endregion
 
