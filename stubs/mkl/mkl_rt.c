@@ -36,43 +36,60 @@ typedef struct
 {
     int precision;
     int forward_domain;
-    long length;
-    long input_strides[2];
-    long output_strides[2];
+    long dimension;
+    long lengths[2];
+    long input_strides[3];
+    long output_strides[3];
     int committed;
 } DFTI_DESCRIPTOR;
 
+/* The one variadic argument is the length for dimension 1, a pointer to the lengths for 2. */
 long DftiCreateDescriptor(DFTI_DESCRIPTOR **handle, int precision, int forward_domain,
                           long dimension, ...)
 {
     va_list args;
-    long length;
-    if (dimension != 1) return DFTI_FAILED;
+    long lengths[2] = { 0, 0 };
+    long *given;
+    if (dimension != 1 && dimension != 2) return DFTI_FAILED;
     va_start(args, dimension);
-    length = va_arg(args, long);
+    if (dimension == 1)
+    {
+        lengths[0] = va_arg(args, long);
+    }
+    else
+    {
+        given = va_arg(args, long *);
+        lengths[0] = given[0];
+        lengths[1] = given[1];
+    }
     va_end(args);
-    if (length < 1) return DFTI_FAILED;
+    if (lengths[0] < 1 || (dimension == 2 && lengths[1] < 1)) return DFTI_FAILED;
     *handle = calloc(1, sizeof(DFTI_DESCRIPTOR));
     if (*handle == NULL) return DFTI_FAILED;
     (*handle)->precision = precision;
     (*handle)->forward_domain = forward_domain;
-    (*handle)->length = length;
-    (*handle)->input_strides[1] = (*handle)->output_strides[1] = 1;
+    (*handle)->dimension = dimension;
+    (*handle)->lengths[0] = lengths[0];
+    (*handle)->lengths[1] = lengths[1];
+    /* The last dimension is contiguous; a row of a 2D transform spans its length. */
+    (*handle)->input_strides[dimension] = (*handle)->output_strides[dimension] = 1;
+    if (dimension == 2) (*handle)->input_strides[1] = (*handle)->output_strides[1] = lengths[1];
     return DFTI_NO_ERROR;
 }
 
+/* The strides are the offset, then one stride per dimension. */
 long DftiSetValue(DFTI_DESCRIPTOR *handle, int param, ...)
 {
     va_list args;
     long *strides;
+    long i;
     long *target = param == DFTI_INPUT_STRIDES ? handle->input_strides
                  : param == DFTI_OUTPUT_STRIDES ? handle->output_strides : NULL;
     if (target == NULL) return DFTI_FAILED;
     va_start(args, param);
     strides = va_arg(args, long *);
     va_end(args);
-    target[0] = strides[0];
-    target[1] = strides[1];
+    for (i = 0; i <= handle->dimension; i++) target[i] = strides[i];
     return DFTI_NO_ERROR;
 }
 

@@ -66,6 +66,12 @@ namespace ParallelX86.Tests
             Fft empty = fft.Create1DRealFft(0);
             Assert.Throws<Exception>(() => empty.Commit());
             empty.Dispose();
+
+            complex2D.Commit();
+            complex2D.Dispose();
+            Fft2D empty2D = fft.Create2DRealFft(4, 0);
+            Assert.Throws<Exception>(() => empty2D.Commit());
+            empty2D.Dispose();
         }
     }
 }

@@ -80,6 +80,13 @@ namespace Extreme.Mathematics.SignalProcessing
             int precision, int forwardDomain, CLong dimension, CLong length);
 
         /// <summary>
+        /// Creates a descriptor for a multi-dimensional transform of the given lengths.
+        /// </summary>
+        [DllImport("mkl_rt")]
+        internal static extern unsafe CLong DftiCreateDescriptor(DFTI_DESCRIPTOR** handle,
+            int precision, int forwardDomain, CLong dimension, CLong* lengths);
+
+        /// <summary>
         /// Sets the strides of a descriptor: the offset, then one stride per dimension.
         /// </summary>
         [DllImport("mkl_rt")]

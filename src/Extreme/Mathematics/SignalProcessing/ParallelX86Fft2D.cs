@@ -102,7 +102,10 @@ namespace Extreme.Mathematics.SignalProcessing
             {
                 base.Commit();
 
-                // Unlike the one-dimensional class, this Commit does not call GetHandle.
+                // The descriptor is created for rows stored one after another: an input row holds
+                // length2 values, a real-to-complex output row length2/2 + 1.
+                int columns = GetLength(1);
+                GetHandle(columns, Domain == FftDomain.Real ? columns / 2 + 1 : columns, 1, 1);
                 if (!useStrides)
                 {
                     uint size;
@@ -150,6 +153,38 @@ namespace Extreme.Mathematics.SignalProcessing
         }
 
         #region Private methods
+        /// <summary>
+        /// Creates and commits the DFTI_DESCRIPTOR for the given input and output row and column
+        /// strides.
+        /// </summary>
+        unsafe void GetHandle(int inRowStride, int outRowStride, int inColumnStride, int outColumnStride)
+        {
+            this.inRowStride = inRowStride;
+            this.outRowStride = outRowStride;
+            this.inColumnStride = inColumnStride;
+            this.outColumnStride = outColumnStride;
+            DFTI_DESCRIPTOR* descriptor = null;
+            int forwardDomain = Domain == FftDomain.Real ? NativeMethods.DFTI_REAL : NativeMethods.DFTI_COMPLEX;
+            CLong* lengths = stackalloc CLong[] { new CLong(GetLength(0)), new CLong(GetLength(1)) };
+            CLong status = NativeMethods.DftiCreateDescriptor(&descriptor, NativeMethods.DFTI_DOUBLE,
+                forwardDomain, new CLong(2), lengths);
+            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            handle = descriptor;
+            if (useStrides)
+            {
+                // The first value is the offset, then the stride between rows and between columns.
+                CLong* strides = stackalloc CLong[] { new CLong(0), new CLong(inRowStride), new CLong(inColumnStride) };
+                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_INPUT_STRIDES, strides);
+                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+                strides[1] = new CLong(outRowStride);
+                strides[2] = new CLong(outColumnStride);
+                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_OUTPUT_STRIDES, strides);
+                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            }
+            status = NativeMethods.DftiCommitDescriptor(handle);
+            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+        }
+
         /// <summary>
         /// Frees the native descriptor and buffers, if any, and forgets them, so that a later call
         /// frees nothing twice.
