@@ -105,6 +105,22 @@ namespace Extreme.Mathematics.SignalProcessing
         internal static extern unsafe CLong DftiFreeDescriptor(DFTI_DESCRIPTOR** handle);
         #endregion
 
+        #region Descriptors
+        /// <summary>
+        /// Sets a descriptor's input and output strides when asked, then commits it; a call that
+        /// fails throws.
+        /// </summary>
+        internal static unsafe void SetStridesAndCommit(DFTI_DESCRIPTOR* handle, bool useStrides, CLong* inStrides, CLong* outStrides)
+        {
+            if (useStrides)
+            {
+                if (DftiSetValue(handle, DFTI_INPUT_STRIDES, inStrides).Value != DFTI_NO_ERROR) throw new System.Exception();
+                if (DftiSetValue(handle, DFTI_OUTPUT_STRIDES, outStrides).Value != DFTI_NO_ERROR) throw new System.Exception();
+            }
+            if (DftiCommitDescriptor(handle).Value != DFTI_NO_ERROR) throw new System.Exception();
+        }
+        #endregion
+
         #region Clean-up
         /// <summary>
         /// Frees a transform's native descriptor and buffers, if any, and sets each to null, so

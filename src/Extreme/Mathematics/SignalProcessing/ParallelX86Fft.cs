@@ -159,18 +159,10 @@ namespace Extreme.Mathematics.SignalProcessing
                 forwardDomain, new CLong(1), new CLong(GetLength(0)));
             if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
             handle = descriptor;
-            if (useStrides)
-            {
-                // The first value is the offset, the second the stride of the one dimension.
-                CLong* strides = stackalloc CLong[] { new CLong(0), new CLong(inStride) };
-                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_INPUT_STRIDES, strides);
-                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
-                strides[1] = new CLong(outStride);
-                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_OUTPUT_STRIDES, strides);
-                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
-            }
-            status = NativeMethods.DftiCommitDescriptor(handle);
-            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            // The first value is the offset, the second the stride of the one dimension.
+            CLong* inStrides = stackalloc CLong[] { new CLong(0), new CLong(inStride) };
+            CLong* outStrides = stackalloc CLong[] { new CLong(0), new CLong(outStride) };
+            NativeMethods.SetStridesAndCommit(handle, useStrides, inStrides, outStrides);
         }
 
         /// <summary>

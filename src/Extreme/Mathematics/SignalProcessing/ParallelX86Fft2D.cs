@@ -170,19 +170,10 @@ namespace Extreme.Mathematics.SignalProcessing
                 forwardDomain, new CLong(2), lengths);
             if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
             handle = descriptor;
-            if (useStrides)
-            {
-                // The first value is the offset, then the stride between rows and between columns.
-                CLong* strides = stackalloc CLong[] { new CLong(0), new CLong(inRowStride), new CLong(inColumnStride) };
-                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_INPUT_STRIDES, strides);
-                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
-                strides[1] = new CLong(outRowStride);
-                strides[2] = new CLong(outColumnStride);
-                status = NativeMethods.DftiSetValue(handle, NativeMethods.DFTI_OUTPUT_STRIDES, strides);
-                if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
-            }
-            status = NativeMethods.DftiCommitDescriptor(handle);
-            if (status.Value != NativeMethods.DFTI_NO_ERROR) throw new System.Exception();
+            // The first value is the offset, then the stride between rows and between columns.
+            CLong* inStrides = stackalloc CLong[] { new CLong(0), new CLong(inRowStride), new CLong(inColumnStride) };
+            CLong* outStrides = stackalloc CLong[] { new CLong(0), new CLong(outRowStride), new CLong(outColumnStride) };
+            NativeMethods.SetStridesAndCommit(handle, useStrides, inStrides, outStrides);
         }
 
         /// <summary>
