@@ -78,7 +78,7 @@ namespace e
                 // reverse order of registration.
                 foreach (System.EventHandler handler in this)
                 {
-                    ((EventHandler)handler)(source, arguments);
+                    handler(source, arguments);
                 }
             }
             finally

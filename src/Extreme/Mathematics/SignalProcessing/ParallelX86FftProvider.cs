@@ -20,7 +20,7 @@ namespace Extreme.Mathematics.SignalProcessing
         {
             // The starting value is read from the native kernel's FFT domain, so the managed
             // property begins in step with whatever thread count the kernel already uses.
-            base.MaxDegreeOfParallelism = (int)NativeMethods.MKL_Domain_Get_Max_Threads(MklDomain.Fft);
+            base.MaxDegreeOfParallelism = NativeMethods.MKL_Domain_Get_Max_Threads(MklDomain.Fft);
         }
         #endregion
 
