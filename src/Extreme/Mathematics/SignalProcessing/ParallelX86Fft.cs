@@ -108,20 +108,18 @@ namespace Extreme.Mathematics.SignalProcessing
                         uint size = (uint) (length * 8 + 15);
                         X = (double*) NativeMethods.malloc(size);
                         if (X == null) throw new System.Exception();
-                        void* block1 = X;
+                        // The unaligned pointer is saved because it is the one to hand back when
+                        // the block is freed.
+                        Xblock = X;
                         // Rounds up to the next multiple of 16: an address ending in 0x08 becomes
                         // one ending in 0x10, and one already at 0x10 is unchanged.
                         X = (double*) ((long) X + 15 - ((long) X + 15) % 16);
-                        // The unaligned pointer is saved because it is the one to hand back when
-                        // the block is freed.
-                        Xblock = block1;
                         // Room for length/2 complex values of 16 bytes each plus 31 spare bytes;
                         // for length 100 that is 50 * 16 + 31 = 831 bytes.
                         size = (uint) (length/2 * 16 + 31);
                         cY = (DoubleComplex*) NativeMethods.malloc(size);
                         if (cY == null) throw new System.Exception();
-                        void* block2 = cY;
-                        Yblock = block2;
+                        Yblock = cY;
                         cY = (DoubleComplex*) ((long) cY + 15 - ((long) cY + 15) % 16);
                     }
                     else
@@ -131,14 +129,12 @@ namespace Extreme.Mathematics.SignalProcessing
                         uint size = (uint) (length * 16 + 15);
                         cX = (DoubleComplex*) NativeMethods.malloc(size);
                         if (cX == null) throw new System.Exception();
-                        void* block1 = cX;
+                        Xblock = cX;
                         cX = (DoubleComplex*) ((long) cX + 15 - ((long) cX + 15) % 16);
-                        Xblock = block1;
                         size = (uint) (length * 16 + 15);
                         cY = (DoubleComplex*) NativeMethods.malloc(size);
                         if (cY == null) throw new System.Exception();
-                        void* block2 = cY;
-                        Yblock = block2;
+                        Yblock = cY;
                         cY = (DoubleComplex*) ((long) cY + 15 - ((long) cY + 15) % 16);
                     }
                 }

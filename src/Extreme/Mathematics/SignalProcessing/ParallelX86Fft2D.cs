@@ -118,18 +118,16 @@ namespace Extreme.Mathematics.SignalProcessing
                         size = (uint)(length2 * length1 * 8 + 15);
                         X = (double*)NativeMethods.malloc(size);
                         if (X == null) throw new System.Exception();
-                        void* block1 = X;
+                        Xblock = X;
                         // Rounds the pointer up to the next multiple of 16; the 15 spare bytes
                         // keep the aligned data inside the block.
                         X = (double*)((long)X + 15 - ((long)X + 15) % 16);
-                        Xblock = block1;
                         // Real-to-complex output keeps length2/2 + 1 complex values per row; for a
                         // 4 x 6 grid that is 4 * 4 * 16 + 15 = 271 bytes.
                         size = (uint)((length2 / 2 + 1) * length1 * 16 + 15);
                         cY = (DoubleComplex*)NativeMethods.malloc(size);
                         if (cY == null) throw new System.Exception();
-                        void* block2 = cY;
-                        Yblock = block2;
+                        Yblock = cY;
                         cY = (DoubleComplex*)((long)cY + 15 - ((long)cY + 15) % 16);
                     }
                     else
@@ -137,15 +135,13 @@ namespace Extreme.Mathematics.SignalProcessing
                         size = (uint)(length2 * length1 * 16 + 15);
                         cX = (DoubleComplex*)NativeMethods.malloc(size);
                         if (cX == null) throw new System.Exception();
-                        void* block1 = cX;
+                        Xblock = cX;
                         cX = (DoubleComplex*)((long)cX + 15 - ((long)cX + 15) % 16);
-                        Xblock = block1;
                         // The output buffer reuses the input size, because a complex transform
                         // keeps the same number of elements.
                         cY = (DoubleComplex*)NativeMethods.malloc(size);
                         if (cY == null) throw new System.Exception();
-                        void* block2 = cY;
-                        Yblock = block2;
+                        Yblock = cY;
                         cY = (DoubleComplex*)((long)cY + 15 - ((long)cY + 15) % 16);
                     }
                 }
