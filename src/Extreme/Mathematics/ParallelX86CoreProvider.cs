@@ -6,7 +6,7 @@ using Extreme.Mathematics.SignalProcessing;
 namespace Extreme.Mathematics
 {
     /// <summary>
-    /// Providers a multi-threaded Intel Math Kernel Library-based provider for x86.
+    /// A multi-threaded Intel Math Kernel Library-based provider for x86.
     /// </summary>
     /// <threadsafety static="true" instance="false" />
     public sealed class ParallelX86CoreProvider : CoreProvider

@@ -11,7 +11,7 @@ namespace Extreme.Mathematics.LinearAlgebra.Implementation
     /// <threadsafety static="true" instance="false" />
     public sealed class ParallelX86Lapack : DecompositionOperations<double, DoubleComplex>
     {
-        #region Public Fields
+        #region Public properties
         /// <summary>
         /// ParallelX86Lapack is a multi-threaded implementation of LAPACK functions, provided by Intel Math Kernel Library.
         /// </summary>
